@@ -5,7 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
-using Peldara.Timetracker;
+using Peldara.Timetracker.PeldaraGlobal;
 using Xunit;
 
 // The program's state is static and its windows share one message loop, so the tests run one at a time.
@@ -35,6 +35,8 @@ namespace Peldara.Timetracker.Tests
 		public static frmMain Start(string dataFolder)
 		{
 			new DotrRegistry { PathData = dataFolder }.SetProgramRegistryValues();
+			// As in a new process, no task is running.
+			TimeTrackerGlobal.sProject = TimeTrackerGlobal.sActivity = "";
 			frmMain main = new frmMain();
 			main.Show();
 			return main;
