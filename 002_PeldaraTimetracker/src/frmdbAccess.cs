@@ -66,6 +66,7 @@ namespace Peldara.Timetracker
 			//Set the owner parameter alues in the sql statements
 			//**************************
 			this.SetParams(aOwner);
+			m_owner = aOwner;
 		}
 		#endregion " CLASS CONSTRUCTORS "
 
@@ -769,6 +770,9 @@ namespace Peldara.Timetracker
 					//Update the datasets in the database to the local database.
 					this.UpdateDataSet("ActivityInProject");
 					//**********
+					// Refills ActivityInProject so the deleted link leaves the local table.
+					this.objdsTimeBudget.Tables["ActivityInProject"].Clear();
+					this.oleDbDataAdapter2.Fill(this.objdsTimeBudget);
 				}
 				catch(Exception ex)
 				{
@@ -900,8 +904,9 @@ namespace Peldara.Timetracker
 		/// <param name="owner">new user's name</param>
 		public void GetDefaultData (string owner)
 		{
-			// m_owner is set only here. DeleteActInCatOfCat and DeleteActInCatOfAct read it, so
-			// they match the owner given to the last GetDefaultData call on this instance.
+			// m_owner is first set by the constructor. DeleteActInCatOfCat and DeleteActInCatOfAct
+			// read it, so they match the owner given to the constructor or to the last
+			// GetDefaultData call on this instance.
 			m_owner = owner;
 			//Add the new owner to the Owner table
 			string cmdStr = "INSERT INTO Owner (Owner, Creation) VALUES (?, ?)";
