@@ -51,7 +51,8 @@ namespace Peldara.Timetracker.Tests
 			Timer timer = new Timer { Interval = 50 };
 			timer.Tick += delegate
 			{
-				foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
+				// A box is closed once its modal loop runs; closed before, it would not be shown.
+				foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm" && f.Modal && f.Visible).ToList())
 				{
 					// Mono's message box keeps its text in this field.
 					texts.Add((string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box));

@@ -291,8 +291,8 @@ namespace Peldara.Timetracker
 			clbActivities.Items.Clear();
 			foreach(DataRow row in dbAccess.objdsTimeBudget.Tables["Activity"].Rows)
 				clbActivities.Items.Add(row["Title"]);
+			// The activities come back unchecked; selecting the project again checks its links.
 			lstProjects.SelectedItem = project;
-			ShowLinks();
 			dbAccess.LoadDataToTree(tvActivity, TimeTrackerGlobal.userName);
 		}
 
