@@ -231,7 +231,7 @@ namespace System.Data.OleDb
 
 		public override DbType DbType { get; set; }
 
-		public override ParameterDirection Direction { get; set; }
+		public override ParameterDirection Direction { get; set; } = ParameterDirection.Input;
 
 		public override bool IsNullable { get; set; }
 
@@ -247,7 +247,7 @@ namespace System.Data.OleDb
 
 		public override bool SourceColumnNullMapping { get; set; }
 
-		public override DataRowVersion SourceVersion { get; set; }
+		public override DataRowVersion SourceVersion { get; set; } = DataRowVersion.Current;
 
 		public override object Value { get; set; }
 

@@ -47,8 +47,11 @@ namespace Peldara.Timetracker.Tests
 				main.lstProjects.SelectedItem = "Personal";
 				Assert.Equal(new[] { "Break", "Internet Surfing" }, Items(main.clbActivities.CheckedItems));
 
+				// An edit pending in the local data is written with the link.
+				main.dbAccess.objdsTimeBudget.Tables["Project"].Rows[0]["Descript"] = "Days off";
 				main.clbActivities.SetItemChecked(2, true);
 				Assert.Equal("Great Budget Time Tracker(Personal(Break,Internet Surfing,Digging),Other(Break,Internet Surfing))", Running.Tree(main.tvActivity.Nodes));
+				Assert.Equal(new[] { "Days off" }, Running.Rows(main, "SELECT Descript FROM Project WHERE Title = 'Personal'"));
 
 				main.clbActivities.SetItemChecked(2, false);
 				main.lstProjects.SelectedItem = "Other";
@@ -78,6 +81,27 @@ namespace Peldara.Timetracker.Tests
 			}
 			using (frmMain main = Running.Start(folder))
 				Assert.Equal("Great Budget Time Tracker(Other(Internet Surfing))", Running.Tree(main.tvActivity.Nodes));
+		}
+
+		[Fact]
+		public void ADeletedProjectOrActivityAddedAgainIsLinkedToNothing()
+		{
+			using (frmMain main = Running.Start(Running.NewFolder()))
+			{
+				main.lstProjects.SelectedItem = "Personal";
+				main.btnDeleteProject.PerformClick();
+				Type(main, "Personal", "");
+				main.btnAddProject.PerformClick();
+				main.lstProjects.SelectedItem = "Personal";
+				Assert.Empty(main.clbActivities.CheckedItems);
+
+				main.clbActivities.SelectedItem = "Break";
+				main.btnDeleteActivity.PerformClick();
+				Type(main, "Break", "");
+				main.btnAddActivity.PerformClick();
+				main.lstProjects.SelectedItem = "Other";
+				Assert.Equal(new[] { "Internet Surfing" }, Items(main.clbActivities.CheckedItems));
+			}
 		}
 	}
 }

@@ -65,6 +65,7 @@ namespace Peldara.Timetracker
 		}
 
 		public void SetProgramRegistryValues() {
+			RegistryKey rkU = null;
 			try
 			{
 				// This must match the path built in LoadProgramRegistryValues, or saved paths will
@@ -73,7 +74,7 @@ namespace Peldara.Timetracker
 
 				// CreateSubKey opens the key if it exists, so unset (null) paths leave earlier
 				// stored values in place.
-				RegistryKey rkU = Registry.CurrentUser.CreateSubKey(sPath);
+				rkU = Registry.CurrentUser.CreateSubKey(sPath);
 
 				if(FPathData!=null)
 					rkU.SetValue("Data",FPathData);
@@ -85,6 +86,11 @@ namespace Peldara.Timetracker
 			catch
 			{
 				MessageBox.Show("Could not set registry.");
+			}
+			finally
+			{
+				if(rkU != null)
+					rkU.Close();
 			}
 		}
 

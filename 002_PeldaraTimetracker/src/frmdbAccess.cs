@@ -734,8 +734,9 @@ namespace Peldara.Timetracker
 				}
 				
 			}
-			catch
+			catch(Exception ex)
 			{
+				System.Windows.Forms.MessageBox.Show(ex.Message);
 			}
 			finally
 			{
@@ -850,6 +851,10 @@ namespace Peldara.Timetracker
 					//to do an update (the data doesn't match the generated schema in the Xsd
 					//file.  The changes show that there are 6 columns but there weren't where the
 					//file was generated.
+					//Write the changes to the database first, or they are lost when accepted below.
+					this.oleDbDataAdapter1.Update(changes);
+					this.oleDbDataAdapter2.Update(changes);
+					this.oleDbDataAdapter3.Update(changes);
 					objdsTimeBudget.Merge(changes);
 					//Clear the local changes
 					this.objdsTimeBudget.AcceptChanges();
@@ -988,6 +993,9 @@ namespace Peldara.Timetracker
 						//Fill Project
 						//So the remaining Titles are displayed.
 						this.oleDbDataAdapter3.Fill(this.objdsTimeBudget);
+						// Its links were deleted too, so they leave the local rows as well.
+						this.objdsTimeBudget.Tables["ActivityInProject"].Clear();
+						this.oleDbDataAdapter2.Fill(this.objdsTimeBudget);
 						ret = true;
 					}
 					catch
@@ -1120,6 +1128,9 @@ namespace Peldara.Timetracker
 						//Fill Activity
 						//So the remaining Titles are displayed.
 						this.oleDbDataAdapter1.Fill(objds);
+						// Its links were deleted too, so they leave the local rows as well.
+						objds.Tables["ActivityInProject"].Clear();
+						this.oleDbDataAdapter2.Fill(objds);
 						ret = true;
 					}
 					catch
