@@ -100,14 +100,10 @@ namespace Peldara.Timetracker
 			// saved.
 			RegistryKey rk = Registry.CurrentUser.OpenSubKey(sPath);
       if(rk != null) {
-        string sAns=String.Empty;
         // A missing value yields null. A value stored as a non-string type makes this cast throw.
-        sAns=(string)rk.GetValue("Data");
-        FPathData=sAns;
-        sAns=(string)rk.GetValue("Help");
-        FPathHelp=sAns;
-        sAns=(string)rk.GetValue("Report");
-        FPathReport=sAns;
+        FPathData=(string)rk.GetValue("Data");
+        FPathHelp=(string)rk.GetValue("Help");
+        FPathReport=(string)rk.GetValue("Report");
         rk.Close();
       }
 		}
