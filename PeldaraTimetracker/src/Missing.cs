@@ -39,7 +39,7 @@ namespace Peldara.Timetracker
 			{
 				// Sections are accessed by position. Reordering sections in the layout changes
 				// which section each property returns.
-				return((CrystalDecisions.CrystalReports.Engine.Section)(this.ReportDefinition.Sections[0]));
+				return this.ReportDefinition.Sections[0];
 			}
 		}
 
@@ -48,7 +48,7 @@ namespace Peldara.Timetracker
 		{
 			get
 			{
-				return((CrystalDecisions.CrystalReports.Engine.Section)(this.ReportDefinition.Sections[1]));
+				return this.ReportDefinition.Sections[1];
 			}
 		}
 
@@ -57,7 +57,7 @@ namespace Peldara.Timetracker
 		{
 			get
 			{
-				return((CrystalDecisions.CrystalReports.Engine.Section)(this.ReportDefinition.Sections[2]));
+				return this.ReportDefinition.Sections[2];
 			}
 		}
 
@@ -66,7 +66,7 @@ namespace Peldara.Timetracker
 		{
 			get
 			{
-				return((CrystalDecisions.CrystalReports.Engine.Section)(this.ReportDefinition.Sections[3]));
+				return this.ReportDefinition.Sections[3];
 			}
 		}
 
@@ -75,7 +75,7 @@ namespace Peldara.Timetracker
 		{
 			get
 			{
-				return((CrystalDecisions.CrystalReports.Engine.Section)(this.ReportDefinition.Sections[4]));
+				return this.ReportDefinition.Sections[4];
 			}
 		}
 	}
