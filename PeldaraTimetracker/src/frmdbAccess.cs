@@ -432,11 +432,11 @@ namespace Peldara.Timetracker
 			}
 			// The placeholder texts count as no title or description and are stored as empty
 			// strings.
-			if(title == "Short Description")
+			if(title == TimeTrackerGlobal.SHORT_DESCRIPTION_TEXT)
 			{
 				title = "";
 			}
-			if(desc == "Detail Description")
+			if(desc == TimeTrackerGlobal.DETAIL_DESCRIPTION_TEXT)
 			{
 				desc = "";
 			}
@@ -807,9 +807,8 @@ namespace Peldara.Timetracker
 				
 					//************
 					//Update the local table.
-					dsTimeBudget objds = this.objdsTimeBudget;
 					// Refills ActivityInProject so the new link appears in the local table.
-					this.oleDbDataAdapter2.Fill(objds);
+					this.oleDbDataAdapter2.Fill(this.objdsTimeBudget);
 					//*********
 				
 				}
